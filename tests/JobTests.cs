@@ -59,6 +59,7 @@ public class JobTests
         Assert.Equal("sound CANCEL\n", Run("press PhoneCancel", "screen"));
         Assert.Equal("sound OK\n" + Header + "4 28 000000 Initial\n241 28 000000 < Hi >\n4 54 FFFFFF Response\n177 54 FFFFFF Chat Response\n"
             + "4 87 FFFFFF Initial dialogue to be said.\n", Run("key F9", "screen"));
+        Assert.Equal("sound CANCEL\n", Run("press PhoneCancel PhoneDown", "screen"));
     }
 
     [Fact]
@@ -118,18 +119,30 @@ public class JobTests
     }
 
     [Fact]
-    public void MoreThanTenItemsScroll()
+    public void MoreThanTenItemsScrollAndItemsMayComeAndGo()
     {
         BaseMenu menu = new BaseMenu();
+        int count = 0;
         menu.OnCreateMenuItems += (sender, e) =>
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < count; i++)
                 menu.AddMenuItem(new Button("Item " + i));
         };
         Main.WindowManager.AddMenu(menu);
+        Run("wait 1");
+        count = 12;
         string screen = Run("press PhoneUp", "screen");
         Assert.Contains("000000 Item 11", screen);
         Assert.DoesNotContain("Item 0\n", screen);
+        count = 5;
+        Main.WindowManager.RefreshAllMenus();
+        Assert.Contains("000000 Item 0\n", Run("screen"));
+        count = 12;
+        Main.WindowManager.RefreshAllMenus();
+        Run("press PhoneUp");
+        count = 0;
+        Main.WindowManager.RefreshAllMenus();
+        Assert.Equal("", Run("screen"));
     }
 
     [Fact]

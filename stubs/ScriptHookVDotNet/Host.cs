@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GTA;
@@ -19,7 +20,7 @@ namespace ScriptHookVDotNet
         public Host(Assembly scripts, TextWriter output)
         {
             Output = output;
-            Function.HeldControl = -1;
+            Function.HeldControls.Clear();
             World.Peds.Clear();
             World.Peds.Add(Game.Player.Character = new Ped { Handle = 1, Model = new Model(PedHash.Michael) });
             foreach (Type type in scripts.GetTypes())
@@ -36,7 +37,7 @@ namespace ScriptHookVDotNet
                 host.Run(line);
         }
 
-        // ped X Y Z, key NAME, press CONTROL, wait N, screen: each is followed by one tick (wait N by N).
+        // ped X Y Z, key NAME, press CONTROL [CONTROL ...] (held together), wait N, screen: each is followed by one tick (wait N by N).
         public void Run(string line)
         {
             string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -45,7 +46,7 @@ namespace ScriptHookVDotNet
             {
                 argument = words[0] == "ped" ? new Vector3(Number(words[1]), Number(words[2]), Number(words[3]))
                     : words[0] == "key" ? Enum.Parse(typeof(Keys), words[1])
-                    : words[0] == "press" ? Enum.Parse(typeof(GTA.Control), words[1])
+                    : words[0] == "press" && words.Length > 1 ? words.Skip(1).Select(word => (int)Enum.Parse(typeof(GTA.Control), word)).ToList()
                     : words[0] == "wait" ? int.Parse(words[1])
                     : words[0] == "screen" ? (object)"" : throw new FormatException();
             }
@@ -66,9 +67,9 @@ namespace ScriptHookVDotNet
                     foreach (Script script in Scripts) script.RaiseKeyUp((Keys)argument);
                     break;
                 case "press":
-                    Function.HeldControl = (int)argument;
+                    Function.HeldControls.AddRange((List<int>)argument);
                     Tick();
-                    Function.HeldControl = -1;
+                    Function.HeldControls.Clear();
                     break;
                 case "wait":
                     for (int i = 1; i < (int)argument; i++) Tick();

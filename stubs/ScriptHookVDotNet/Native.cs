@@ -49,7 +49,7 @@ namespace GTA.Native
 
     public static class Function
     {
-        internal static int HeldControl = -1;
+        internal static List<int> HeldControls = new List<int>();
         internal static List<string> Screen = new List<string>();
         static Dictionary<int, int> HudColours = new Dictionary<int, int> { { 143, 0x65B4D4 }, { 144, 0xABEDAB }, { 145, 0xFFA357 } };
         static string text = "", colour = "FFFFFF";
@@ -71,7 +71,7 @@ namespace GTA.Native
             switch ((ulong)hash)
             {
                 case 0xD95E79E8686D0A47: // GET_CONTROL_VALUE
-                    return (int)arguments[1].Value == HeldControl ? 254 : 127;
+                    return HeldControls.Contains((int)arguments[1].Value) ? 254 : 127;
                 case 0x7C9C91AB74A0360F: // GET_HUD_COLOUR
                     if (HudColours.TryGetValue((int)arguments[0].Value, out rgb))
                     {

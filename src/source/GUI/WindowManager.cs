@@ -38,15 +38,15 @@ namespace valsatro.GUI
                     NativeInputManager.DisableControlForTicks((int)GTA.Control.FrontendPauseAlternate, 15);//control 200                  
                     CloseCurrentWindow();
                 }
-                if (NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneSelect, baseholdlength))
+                if (MenuList.Count > 0 && NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneSelect, baseholdlength))
                     MenuList[MenuList.Count - 1].Select();
-                if (NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneDown, baseholdlength))
+                if (MenuList.Count > 0 && NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneDown, baseholdlength))
                     MenuList[MenuList.Count - 1].NavigateDown();
-                if (NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneUp, baseholdlength))
+                if (MenuList.Count > 0 && NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneUp, baseholdlength))
                     MenuList[MenuList.Count - 1].NavigateUp();
-                if (NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneRight, baseholdlength))
+                if (MenuList.Count > 0 && NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneRight, baseholdlength))
                     MenuList[MenuList.Count - 1].NavigateRight();
-                if (NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneLeft, baseholdlength))
+                if (MenuList.Count > 0 && NativeInputManager.IsControlJustPressedAndHold((int)GTA.Control.PhoneLeft, baseholdlength))
                     MenuList[MenuList.Count - 1].NavigateLeft();
             }
             Update();

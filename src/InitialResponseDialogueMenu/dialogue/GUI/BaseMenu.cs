@@ -114,6 +114,8 @@ namespace valsatro.GUI
 			InitControls();
 			if (OnCreateMenuItems != null)
 				OnCreateMenuItems(this, null);
+			if (SelectionIndex < 0 || SelectionIndex > mMenuItems.Count - 1)
+				SelectionIndex = 0;
 
 			if (WindowEnabled) {
 				if (GetUsableMenuItemCount() > 0) {
@@ -167,6 +169,8 @@ namespace valsatro.GUI
 
 				if (GetUsableMenuItemCount() > 0)
 				{
+					if (SelectionIndex < 0 || SelectionIndex > mMenuItems.Count - 1)
+						SelectionIndex = 0;
 					while (true) {
 						if (!mMenuItems [SelectionIndex].IsSkipped()) {
 							break;
