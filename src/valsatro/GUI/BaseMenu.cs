@@ -198,8 +198,8 @@ namespace valsatro.GUI
 			Init ();
 			UpdateSetSelectedItem ();
 
-			Function.Call (unchecked((Hash)(-5140769974162915658L)), new InputArgument[]{(InputArgument) 76, (InputArgument) 84});
-			Function.Call (unchecked((Hash)(-746816328815454307L)), new InputArgument[] {(InputArgument) 0.0f, (InputArgument) 0.0f, (InputArgument) 0.0f, (InputArgument) 0.0f});
+			Function.Call ((Hash)0xB8A850F20A067EB6, 76, 84);
+			Function.Call ((Hash)0xF5A2C681787E579D, 0.0f, 0.0f, 0.0f, 0.0f);
 			System.Drawing.Color themeColor = System.Drawing.Color.FromArgb(180, 180, 180);
 			if (Game.Player.Character.Model.Hash == new GTA.Model ((GTA.Native.PedHash)0xD7114C9).Hash)
 				themeColor = MLGNative.GetHUDColor (HudColour.MICHAEL);
@@ -257,7 +257,7 @@ namespace valsatro.GUI
 			}
 
 			Update ();
-			Function.Call (unchecked((Hash)(-2043548732431581781L)), new InputArgument[]{});
+			Function.Call ((Hash)0xE3A3DB414A373DAB);
 		}
 
 		public void UpdateSetSelectedItem()
