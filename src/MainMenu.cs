@@ -132,18 +132,14 @@ public class MainMenu : BaseMenu
         if(SelectionIndex==1)
         {
             Main.ISelectedDialogue=DialogueInitial.GetChoiceIndex();
-            string txt = sayings[Main.ISelectedDialogue];
-
-            Main.InitialDialogueSpeech = txt;
+            Main.InitialDialogueSpeech = sayings[Main.ISelectedDialogue];
            
             LabelInfo.Text = "Initial dialogue to be said.";
         }
         if (SelectionIndex == 2)
         {
             Main.RSelectedDialogue = DialogueResponse.GetChoiceIndex();
-            string txt = sayings2[Main.RSelectedDialogue];
-
-            Main.ResponseDialogueSpeech = txt;
+            Main.ResponseDialogueSpeech = sayings2[Main.RSelectedDialogue];
             
             LabelInfo.Text = "Response to the initial dialogue.";
         }

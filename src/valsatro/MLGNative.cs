@@ -30,7 +30,7 @@ namespace valsatro
         }
         public static float GetControlFloat(int control)
         {
-            return (((int)Function.Call<int>((Hash)0xD95E79E8686D0A47, 0, control) - 127.0f) / 127.0f);
+            return (Function.Call<int>((Hash)0xD95E79E8686D0A47, 0, control) - 127.0f) / 127.0f;
         }
         public static void RequestTextureDictionary(string dict)
         {
@@ -48,24 +48,23 @@ namespace valsatro
             OutputArgument B = new OutputArgument();
             OutputArgument A = new OutputArgument();
             Function.Call((Hash)0x7C9C91AB74A0360F, (int)color, R, G, B, A);
-            System.Drawing.Color result = System.Drawing.Color.FromArgb((int)A.GetResult<int>(), (int)R.GetResult<int>(), (int)G.GetResult<int>(), (int)B.GetResult<int>());
-            return result;
+            return System.Drawing.Color.FromArgb(A.GetResult<int>(), R.GetResult<int>(), G.GetResult<int>(), B.GetResult<int>());
         }
         public static bool IsControlActionPressed(int index)
         {
-            return ((int)Function.Call<int>((Hash)0xF3A21BCD95725A4A, 0, index) != 0);
+            return Function.Call<int>((Hash)0xF3A21BCD95725A4A, 0, index) != 0;
         }
         public static bool IsControlActionJustPressed(int index)
         {
-            return ((int)Function.Call<int>((Hash)0x580417101DDB492F, 0, index) != 0);
+            return Function.Call<int>((Hash)0x580417101DDB492F, 0, index) != 0;
         }
         public static bool IsDisabledControlActionJustPressed(int index)
         {
-            return ((int)Function.Call<int>((Hash)0x91AEF906BCA88877, 0, index) != 0);
+            return Function.Call<int>((Hash)0x91AEF906BCA88877, 0, index) != 0;
         }
         public static int GetHashKey(string s)
         {
-            return ((int)Function.Call<int>((Hash)0xD24D37CC275948CC, s));
+            return Function.Call<int>((Hash)0xD24D37CC275948CC, s);
         }
         private static string[] SplitStringEveryNth(string text, int Nth)
         {

@@ -41,7 +41,7 @@ namespace valsatro.GUI
         }
         public static void DrawRectangle(RectangleF rectangle, Color color)
         {
-            Function.Call(Hash.DRAW_RECT, (float)((rectangle.X + rectangle.Width / 2f) / 1280f), (float)((rectangle.Y + rectangle.Height / 2f) / 720f), (float)(rectangle.Width / 1280f), (float)(rectangle.Height / 720f), color.R, color.G, color.B, color.A);
+            Function.Call(Hash.DRAW_RECT, (rectangle.X + rectangle.Width / 2f) / 1280f, (rectangle.Y + rectangle.Height / 2f) / 720f, rectangle.Width / 1280f, rectangle.Height / 720f, color.R, color.G, color.B, color.A);
         }
 
         public static float MeasureText(string Text, float scale, GTAFont font)

@@ -8,14 +8,14 @@ namespace valsatro.GUI
     {
         public NativeInputManager()
         {
-            Tick += new System.EventHandler(OnTick);
+            Tick += OnTick;
         }
 
         private void OnTick(object sender, System.EventArgs e)
         {
             for (int i = 0; i < 255; i++)
             {
-                int value =(int)Function.Call<int>((Hash)0xD95E79E8686D0A47, 0, i) - 127;      
+                int value = Function.Call<int>((Hash)0xD95E79E8686D0A47, 0, i) - 127;      
 
                 if (value < 0 || value > 0)
                     InputHoldLengths[i]++;

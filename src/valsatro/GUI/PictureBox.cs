@@ -20,7 +20,7 @@ namespace valsatro.GUI
 
         public override void RenderItem(BaseMenu parentMenu, int xOffset, int yOffset, Color themeColor, bool selected)
         {
-            GTANative.DrawSpriteCentered(Sprite, new Point(parentMenu.WindowPosition.X+ImageSize.Width/2,parentMenu.WindowPosition.Y+yOffset+ImageSize.Height/2), (SizeF)ImageSize, 0, Color.White);
+            GTANative.DrawSpriteCentered(Sprite, new Point(parentMenu.WindowPosition.X+ImageSize.Width/2,parentMenu.WindowPosition.Y+yOffset+ImageSize.Height/2), ImageSize, 0, Color.White);
         }
 
 

@@ -54,7 +54,7 @@ namespace valsatro.GUI
         public void AddMenu(BaseMenu menu)
         {
             menu.Manager = this;
-            MenuList.Add((menu));
+            MenuList.Add(menu);
         }
         private void Update()
         {
