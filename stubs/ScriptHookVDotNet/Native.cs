@@ -20,7 +20,9 @@ namespace GTA.Native
 
     public enum PedHash : uint
     {
-        Michael = 0x0D7114C9
+        Michael = 0x0D7114C9,
+        Franklin = 0x9B22DBAF,
+        Trevor = 0x9B810FA2
     }
 
     public class InputArgument

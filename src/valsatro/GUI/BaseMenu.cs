@@ -81,12 +81,12 @@ namespace valsatro.GUI
 			if (BlockPlayerInputEntirely) {
 				for (int i = 0; i < 255; i++) {
 					switch (i) {
-						case 172:
-						case 173:
-						case 174:
-						case 175:
-						case 176:
-						case 177:
+						case (int)GTA.Control.PhoneUp:
+						case (int)GTA.Control.PhoneDown:
+						case (int)GTA.Control.PhoneLeft:
+						case (int)GTA.Control.PhoneRight:
+						case (int)GTA.Control.PhoneSelect:
+						case (int)GTA.Control.PhoneCancel:
 						case 202:
 							continue;
 					}
@@ -94,7 +94,7 @@ namespace valsatro.GUI
 					MLGNative.DisableControlAction(i);
 				}
 			} else if (BlockPlayerInputPartially) {
-				MLGNative.DisableControlAction(200);
+				MLGNative.DisableControlAction((int)GTA.Control.FrontendPauseAlternate);
 				MLGNative.DisableControlAction(244);
 				MLGNative.DisableControlAction(85);
 				MLGNative.DisableControlAction(37);
@@ -201,11 +201,11 @@ namespace valsatro.GUI
 			Function.Call ((Hash)0xB8A850F20A067EB6, 76, 84);
 			Function.Call ((Hash)0xF5A2C681787E579D, 0.0f, 0.0f, 0.0f, 0.0f);
 			System.Drawing.Color themeColor = System.Drawing.Color.FromArgb(180, 180, 180);
-			if (Game.Player.Character.Model.Hash == new GTA.Model ((GTA.Native.PedHash)0xD7114C9).Hash)
+			if (Game.Player.Character.Model.Hash == new GTA.Model (GTA.Native.PedHash.Michael).Hash)
 				themeColor = MLGNative.GetHUDColor (HudColour.MICHAEL);
-			else if (Game.Player.Character.Model.Hash == new GTA.Model (unchecked((GTA.Native.PedHash)0x9B22DBAF)).Hash)
+			else if (Game.Player.Character.Model.Hash == new GTA.Model (GTA.Native.PedHash.Franklin).Hash)
 				themeColor = MLGNative.GetHUDColor (HudColour.FRANKLIN);
-			else if (Game.Player.Character.Model.Hash == new GTA.Model (unchecked((GTA.Native.PedHash)0x9B810FA2)).Hash)
+			else if (Game.Player.Character.Model.Hash == new GTA.Model (GTA.Native.PedHash.Trevor).Hash)
 				themeColor = MLGNative.GetHUDColor (HudColour.TREVOR);
 
 			if (mCustomThemeEnabled)

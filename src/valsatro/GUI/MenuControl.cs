@@ -34,7 +34,7 @@ namespace valsatro.GUI
 		{
 			Rectangle mouseRect = new Rectangle(parentMenu.WindowPosition.X + xOffset, parentMenu.WindowPosition.Y + yOffset, parentMenu.Width, GetItemHeight());
 			IsMouseOver = mouseRect.IntersectsWith(new Rectangle(GTANative.MouseX, GTANative.MouseY, 1, 1));
-			WasMousePressed = IsMouseOver ? MLGNative.IsControlActionJustPressed(176) : false;
+			WasMousePressed = IsMouseOver ? MLGNative.IsControlActionJustPressed((int)GTA.Control.PhoneSelect) : false;
 		}
 
 		
