@@ -19,7 +19,7 @@ public class MainMenu : BaseMenu
     {
         base.InitControls();
 
-        Devider devflags = new Devider("INITIAL & RESPONSE DIALOGUE");
+        Devider devTitle = new Devider("INITIAL & RESPONSE DIALOGUE");
 
         LabelInfo = new Label("");
 
@@ -119,7 +119,7 @@ public class MainMenu : BaseMenu
         };
         DialogueResponse.m_SelectionIndex = Main.RSelectedDialogue;
         CustomThemeColor = Color.White;
-        AddMenuItem(devflags);
+        AddMenuItem(devTitle);
         AddMenuItem(DialogueInitial);
         AddMenuItem(DialogueResponse);
         AddMenuItem(new Devider() { Height = 5,BackgroundColor=Color.Transparent });

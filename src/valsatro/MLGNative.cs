@@ -13,19 +13,19 @@ namespace valsatro
     {
         public static string GetGXTString(string label, bool fallbackFixup = false)
         {
-            string tt = Function.Call<string>((Hash)0x7B5280EBA9840C72, label);
-            if (tt == "NULL")
+            string text = Function.Call<string>((Hash)0x7B5280EBA9840C72, label);
+            if (text == "NULL")
             {
                 if (fallbackFixup)
                 {
                     return label;
                 }
                 else
-                    return (label.ToUpper());
+                    return label.ToUpper();
             }
             else
             {
-                return (tt);
+                return text;
             }
         }
         public static float GetControlFloat(int control)
