@@ -1,5 +1,5 @@
 // Stand-in for ScriptHookVDotNet's GTA.Native namespace (v2 API), not the real one: of the game's
-// natives it answers only those that the script's jobs read back; every other one does nothing.
+// natives it handles only those that the script reads back or that the host prints; every other one does nothing.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -6,8 +6,8 @@ using ScriptHookVDotNet;
 using valsatro.GUI;
 using Xunit;
 
-// The jobs of ../shared/JOBS.md, run through the stand-in host as the README's start command runs them.
-public class JobTests
+// The script run through the stand-in host, as the README's start command runs it.
+public class DialogueMenuTests
 {
     static readonly string[] ChooseLines = { "key F9", "press PhoneRight", "press PhoneDown", "press PhoneLeft" };
     const string Header = "4 3 FFFFFF INITIAL & RESPONSE DIALOGUE\n";
@@ -16,7 +16,7 @@ public class JobTests
     readonly string settings = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
     Host host;
 
-    public JobTests()
+    public DialogueMenuTests()
     {
         IniSettings.Path = settings;
         Main.ISelectedDialogue = Main.RSelectedDialogue = 0;
