@@ -84,14 +84,14 @@ namespace valsatro.GUI
 				Point prefixPoint = new Point(parentMenu.WindowPosition.X + 16, parentMenu.WindowPosition.Y + yOffset + GetItemHeight() / 2);
 				if (TextAlign != GTAFontAlign.Center)
 					padleft += 24;
-				GTANative.DrawSpriteCentered((selected && PrefixIconSelected != null) ? PrefixIconSelected : PrefixIcon, new Point(prefixPoint.X, prefixPoint.Y), new System.Drawing.Size(PrefixIconSize, PrefixIconSize), 0f, selected ? PrefixIconSelectedColor : PrefixIconColor);
+				GTANative.DrawSpriteCentered((selected && PrefixIconSelected != null) ? PrefixIconSelected : PrefixIcon, prefixPoint, new System.Drawing.Size(PrefixIconSize, PrefixIconSize), 0f, selected ? PrefixIconSelectedColor : PrefixIconColor);
 			}
 
 			float suffixTextWidth = GTANative.MeasureText(SuffixText, 0.36f, GTAFont.UIDefault);
 			if (SuffixIcon != null)
 			{
 				Point SuffixIconPoint = new Point(parentMenu.WindowPosition.X + parentMenu.Width - 16, parentMenu.WindowPosition.Y + yOffset + GetItemHeight() / 2);
-				GTANative.DrawSpriteCentered((selected && SuffixIconSelected != null) ? SuffixIconSelected : SuffixIcon, new Point(SuffixIconPoint.X, SuffixIconPoint.Y), new System.Drawing.Size(SuffixIconSize, SuffixIconSize), 0f, selected ? SuffixIconSelectedColor : SuffixIconColor);
+				GTANative.DrawSpriteCentered((selected && SuffixIconSelected != null) ? SuffixIconSelected : SuffixIcon, SuffixIconPoint, new System.Drawing.Size(SuffixIconSize, SuffixIconSize), 0f, selected ? SuffixIconSelectedColor : SuffixIconColor);
 				suffixTextWidth += 22;
 			}
 		
